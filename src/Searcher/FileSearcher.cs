@@ -265,7 +265,8 @@ namespace Searcher
 					}
 				}
 			}
-			if ((str.Length == 0) && (pattern.Length == 0))
+			// A * left over at the end matches the empty rest of str.
+			if ((str.Length == 0) && (pattern.Trim('*').Length == 0))
 			{
 				return true;
 			}
