@@ -7,6 +7,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Searcher;
 namespace N0
 {
 	public class T4 : Form
@@ -58,6 +59,7 @@ namespace N0
 		private const Int32 StateRunning = 0, StatePaused = 1, StateStopped = 2, StateIdle = 3;
 		[DllImport("coredll.dll", SetLastError = true, CharSet = CharSet.Unicode)]
 		public static extern Int32 CreateProcess(string ImageName, string CmdLine, IntPtr Process, IntPtr Thread, Boolean InheritHandles, UInt32 Create, IntPtr Environment, char[] CurDir, IntPtr StartInfo, ref PROCESS_INFORMATION procInfo);
+		[StructLayout(LayoutKind.Sequential)]
 		private class ShellExecuteInfo {
 			public UInt32 cbSize;
 			public UInt32 fMask;
@@ -101,7 +103,7 @@ namespace N0
 			searcher.listBoxVariants = listBoxVariants;
 			searcher.listViewResult = listViewResult;
 		}
-		private static T7 searcher = new T7();
+		private static FileSearcher searcher = new FileSearcher();
 		protected override void Dispose( bool disposing )
 		{
 			base.Dispose(disposing);
@@ -314,6 +316,7 @@ namespace N0
 			this.toolBar.Buttons.Add(this.toolBarButtonView);
 			this.toolBar.Buttons.Add(this.toolBarButtonHelp);
 			this.toolBar.Buttons.Add(this.toolBarButtonExit);
+			this.toolBar.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBar.ImageList = this.imageListForToolBar;
 			this.toolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.ToolBar_ButtonClick);
 			this.toolBarButtonStart.ImageIndex = 0;
@@ -413,9 +416,9 @@ namespace N0
 			{
 				if (searcher.state == StateIdle) //start search needed
 				{
-					// If M55 rejects the query or area, nothing changes and the search does not
+					// If ParseQuery rejects the query or area, nothing changes and the search does not
 					// start.
-					if (!searcher.M55(textBoxSearchQuery.Text, comboBoxSearchArea.SelectedItem.ToString())) {return;}
+					if (!searcher.ParseQuery(textBoxSearchQuery.Text, comboBoxSearchArea.SelectedItem.ToString())) {return;}
 					labelProgress.Text = "Progress:";
 					progressBar.Value = 0;
 					labelResults.Text = "Initialization...";
@@ -425,12 +428,12 @@ namespace N0
 					toolBarButtonStart.Visible = false;
 					toolBarButtonPause.Visible = true;
 					toolBarButtonStop.Visible = true;
-					// Refresh repaints the progress tab and toolbar before M56 runs, because the
+					// Refresh repaints the progress tab and toolbar before RunSearch runs, because the
 					// search runs on this thread and the form would otherwise show the old state.
 					Refresh();
-					// M56 returns only when the search ends, so the lines after it restore the
+					// RunSearch returns only when the search ends, so the lines after it restore the
 					// idle state and the Start button.
-					searcher.M56(); //call main procedure
+					searcher.RunSearch(); //call main procedure
 					searcher.state = StateIdle; //no operation state
 					toolBarButtonStart.Visible = true;
 					toolBarButtonPause.Visible = false;
@@ -460,7 +463,7 @@ namespace N0
 			else if (e.Button == toolBarButtonStop)
 			{
 				// Stop only sets the state; the running search is expected to check it and end,
-				// after which the idle state is restored once M56 returns.
+				// after which the idle state is restored once RunSearch returns.
 				searcher.state = StateStopped; //stop
 				toolBarButtonStart.Visible = true;
 				toolBarButtonPause.Visible = false;
@@ -490,13 +493,13 @@ namespace N0
 		}
 		private void LemurButtonHintQuery_Click(object sender, EventArgs e)
 		{
-			T0 formHint = new T0(this, 0);
+			HintForm formHint = new HintForm(this, 0);
 			formHint.ShowDialog();
 			formHint.Dispose();
 		}
 		private void LemurButtonHintArea_Click(object sender, EventArgs e)
 		{
-			T0 formHint = new T0(this, 1);
+			HintForm formHint = new HintForm(this, 1);
 			formHint.ShowDialog();
 			formHint.Dispose();
 		}
@@ -611,7 +614,7 @@ namespace N0
 		{
 			foreach (Int32 index in listViewResult.SelectedIndices)
 			{
-				T1 objectInfoForm = new T1(this);
+				ItemInfoForm objectInfoForm = new ItemInfoForm(this);
 				ImageAttributes imageAttributes = new ImageAttributes();
 				// Black pixels are treated as transparent while drawing, so they end up showing
 				// the white background filled below.
@@ -704,7 +707,7 @@ namespace N0
 			// does not reopen the dialog because its index is never 1.
 			if (comboBoxSearchArea.SelectedIndex == 1) //custom area
 			{
-				T3 dlg = new T3(this);
+				LocateFolderForm dlg = new LocateFolderForm(this);
 				dlg.ShowDialog();
 				if (dlg.result != "" && dlg.result != null)
 				{

@@ -13,13 +13,13 @@ namespace Searcher
 		private System.Windows.Forms.ToolBarButton toolBarButtonOk;
 		private System.Windows.Forms.Label labelHint;
 
-		MainForm mainForm;
+		N0.T4 mainForm;
 
 		/// <summary>
 		/// message selects the text: 0 shows the query syntax and 1 the search areas. Any other
 		/// value appends nothing to the label.
 		/// </summary>
-		public HintForm(MainForm Parent, int message)
+		public HintForm(N0.T4 Parent, int message)
 		{
 			//
 			// Required for Windows Form Designer support
@@ -91,6 +91,7 @@ namespace Searcher
 			// toolBar
 			// 
 			this.toolBar.Buttons.Add(this.toolBarButtonOk);
+			this.toolBar.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBar.ImageList = this.imageList;
 			this.toolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBar_ButtonClick);
 			// 

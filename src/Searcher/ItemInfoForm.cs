@@ -28,9 +28,9 @@ namespace Searcher
 		private System.Windows.Forms.Label labelAttributes;
 		public System.Windows.Forms.Label labelAttributesOutput;
 
-		MainForm	formParent;
+		N0.T4	formParent;
 
-		public ItemInfoForm(MainForm FormParent)
+		public ItemInfoForm(N0.T4 FormParent)
 		{
 			MyInitializeComponent();
 			formParent = FormParent;
