@@ -125,7 +125,9 @@ namespace LemurSearcher.Tests
 				close(saved);
 				close(fd);
 			}
-			return File.ReadAllText(file);
+			string output = File.ReadAllText(file);
+			File.Delete(file);
+			return output;
 		}
 	}
 }
