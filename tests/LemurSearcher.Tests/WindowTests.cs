@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -50,8 +51,9 @@ namespace LemurSearcher.Tests
 			using (T4 form = OpenMain())
 			{
 				Search(form, "*", root);
-				ListViewItem file = Field<ListView>(form, "listViewResult").Items.Cast<ListViewItem>().Single(row => row.Text == "a.txt");
-				ListViewItem folder = Field<ListView>(form, "listViewResult").Items.Cast<ListViewItem>().Single(row => row.Text == "sub");
+				ListViewItem[] rows = Field<ListView>(form, "listViewResult").Items.Cast<ListViewItem>().ToArray();
+				ListViewItem file = rows.Single(row => row.Text == "a.txt");
+				ListViewItem folder = rows.Single(row => row.Text == "sub");
 				file.Selected = true;
 				Assert.Equal("ShellExecuteEx: " + Path.Combine(root, "a.txt") + "\n", NativeOutput(() => Call(form, "MenuItemShellExecuteObject_Click", null, EventArgs.Empty)));
 				Assert.Equal("ShellExecuteEx: fexplore " + root + "\n", NativeOutput(() => Call(form, "MenuItemOpenObjectsFolder_Click", null, EventArgs.Empty)));
@@ -79,17 +81,20 @@ namespace LemurSearcher.Tests
 		{
 			using (T4 form = OpenMain())
 			{
+				List<string> hints = new List<string>();
 				foreach (string button in new[] { "lemurButtonHintQuery", "lemurButtonHintArea" })
 				{
 					WhenShown(shown => shown is HintForm, shown =>
 					{
-						shown.Tag = Field<Label>(shown, "labelHint").Text;
+						hints.Add(Field<Label>(shown, "labelHint").Text);
 						Call(shown, "toolBar_ButtonClick", null, new ToolBarButtonClickEventArgs(Field<ToolBarButton>(shown, "toolBarButtonOk")));
-						form.Tag = shown.Tag;
 					});
+					// PerformClick returns only once OK has closed the modal Hint window.
 					Field<T2>(form, button).PerformClick();
 				}
-				Assert.StartsWith("Search areas description:", (string)form.Tag);
+				Assert.Equal(2, hints.Count);
+				Assert.StartsWith("Search rules:", hints[0]);
+				Assert.StartsWith("Search areas description:", hints[1]);
 			}
 		}
 
