@@ -49,6 +49,10 @@ namespace Searcher
 				else
 				{
 					string s = (string)this.poliz[index];
+					if (this.stack.Count < (s.Equals("!") ? 1 : 2))
+					{
+						return false;
+					}
 					if (s.Equals("!"))
 					{
 						bool i1 = (bool)this.stack.Pop();
@@ -138,8 +142,8 @@ namespace Searcher
 		/// <summary>
 		/// Case-insensitive wildcard match. * matches any run of characters and ? matches one
 		/// character. Literal text before the first * and after the last * must match the ends of
-		/// str exactly. For example, *ABC* against XABCY finds ABC at index 1, removes it to leave
-		/// XY, and the remaining * then matches.
+		/// str exactly. For example, *ABC* against XABCY finds ABC at index 1, removes it and the
+		/// text before it to leave Y, and the remaining * then matches.
 		/// </summary>
 		private bool Like(string str, string pattern)
 		{
@@ -215,7 +219,8 @@ namespace Searcher
 						}
 					}
 					// For a leading *, the first occurrence of the next literal segment is taken
-					// and removed from str, and matching then continues on what remains.
+					// and removed from str with all that comes before it, and matching then
+					// continues on what remains.
 					if (index1 != 0)
 					{
 						if (index1 > pattern.Length)
@@ -229,7 +234,7 @@ namespace Searcher
 						{
 							return false;
 						}
-						str = str.Remove(index1, text1.Length);
+						str = str.Remove(0, index1 + text1.Length);
 					}
 				}
 				else if ((int)pattern[pattern.Length - 1] == (int)'*')
@@ -357,9 +362,10 @@ namespace Searcher
 			// is treated as having an empty body.
 			if (this.bodyAnalize)
 			{
+				FileStream fs = null;
 				try
 				{
-					FileStream fs = file.OpenRead();
+					fs = file.OpenRead();
 					StreamReader reader = new StreamReader(fs);
 					this.fileBody = reader.ReadToEnd().ToUpper();
 					reader.Close();
@@ -368,6 +374,10 @@ namespace Searcher
 				catch
 				{
 					this.fileBody = "";
+					if (fs != null)
+					{
+						fs.Close();
+					}
 				}
 			}
 			for (int index = 0; index < this.patterns.Length; ++index)
@@ -727,10 +737,10 @@ namespace Searcher
 				{
 					// Shunting-yard step. ( has the lowest priority, so no operator ever pops it.
 					// & and | share one priority and apply left to right. ! binds tighter than
-					// both.
+					// both, and pops nothing, since its operand is still to come.
 					if (this.stack.Count > 0)
 					{
-						if (this.GetPriority(lexem) > this.GetPriority((string)this.stack.Peek()))
+						if ((this.GetPriority(lexem) > this.GetPriority((string)this.stack.Peek())) || lexem.Equals("!"))
 						{
 							this.stack.Push(lexem);
 						}
@@ -802,11 +812,11 @@ namespace Searcher
 			for (int index2 = 0; index2 < this.patterns.Length; ++index2)
 			{
 				this.patterns[index2] = this.patterns[index2].ToUpper();
-				if (((int)this.patterns[index2][0] != (int)'*') && !this.type[index2])
+				if (!this.type[index2] && ((int)this.patterns[index2][0] != (int)'*'))
 				{
 					this.patterns[index2] = "*" + this.patterns[index2];
 				}
-				if (((int)this.patterns[index2][this.patterns[index2].Length - 1] != (int)'*') && !this.type[index2])
+				if (!this.type[index2] && ((int)this.patterns[index2][this.patterns[index2].Length - 1] != (int)'*'))
 				{
 					this.patterns[index2] = this.patterns[index2] + "*";
 				}

@@ -45,6 +45,8 @@ namespace LemurSearcher.Tests
 			{
 				Assert.Equal(new[] { "a.txt", "b.pwi" }, Found(form, "(*.txt) | (*.pwi) & (\"Lemur\")", root));
 				Assert.Equal(new[] { "c.txt" }, Found(form, "*.txt & !(\"Lemur\")", root));
+				// Empty quotes stand in every body.
+				Assert.Equal(new[] { "a.txt", "b.pwi", "c.txt", "d.doc" }, Found(form, "\"\"", root));
 			}
 		}
 
@@ -126,6 +128,9 @@ namespace LemurSearcher.Tests
 				Assert.Equal(new[] { "b.doc" }, Found(form, "a | b & *.doc", root));
 				Assert.Equal(new[] { "ab.txt", "b.doc" }, Found(form, "a | (b & *.doc)", root));
 				Assert.Equal(new[] { "c.txt" }, Found(form, "!a & *.txt", root));
+				Assert.Equal(new[] { "ab.txt" }, Found(form, "!!a", root));
+				// An operator short of operands makes every item a non-match.
+				Assert.Empty(Found(form, "a &", root));
 			}
 		}
 
