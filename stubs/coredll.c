@@ -3,7 +3,8 @@
  * Mono loads it for DllImport("coredll.dll"). It is not the device: the performance counter
  * reads a monotonic clock, LocalAlloc and LocalFree allocate for real, and ShellExecuteEx and
  * CreateProcess start nothing; they print on standard output the program and the parameters
- * they were asked to start, and report success.
+ * they were asked to start, and report success. CreateProcess gives no handles, so CloseHandle
+ * has none to close.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -114,4 +115,9 @@ int32_t CreateProcess(const WCHAR *imageName, const WCHAR *cmdLine, void *proces
 	putchar('\n');
 	fflush(stdout);
 	return 1;
+}
+
+int32_t CloseHandle(void *handle)
+{
+	return handle != NULL;
 }

@@ -84,6 +84,8 @@ namespace N0
 		private static extern IntPtr LocalAlloc(Int32 flags, Int32 size);
 		[DllImport("coredll.dll")]
 		private static extern void LocalFree(IntPtr ptr);
+		[DllImport("coredll.dll")]
+		private static extern Int32 CloseHandle(IntPtr handle);
 		public struct PROCESS_INFORMATION
 		{
 			public IntPtr hкProcess;
@@ -478,9 +480,11 @@ namespace N0
 				if (!cmdLineBuilder.ToString().EndsWith("\\")) {cmdLineBuilder.Append("\\");}
 				cmdLineBuilder.Append("LemurSearcherHelp.html#top");
 				PROCESS_INFORMATION prcInfo = new PROCESS_INFORMATION();
-				// The page is handed to iexplore.exe as its command line; the return value and the
-				// process and thread handles in prcInfo are not used.
+				// The page is handed to iexplore.exe as its command line; the return value is not
+				// used, and the process and thread handles in prcInfo are closed at once.
 				CreateProcess("iexplore.exe", cmdLineBuilder.ToString(), IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, IntPtr.Zero, ref prcInfo);
+				CloseHandle(prcInfo.hкProcess);
+				CloseHandle(prcInfo.hThread);
 			}
 			else if (e.Button == toolBarButtonExit)
 			{
@@ -566,7 +570,7 @@ namespace N0
 				sh.lpIDList = IntPtr.Zero;
 				sh.lpParameters = qPtr;
 				sh.lpVerb = IntPtr.Zero;
-				sh.nShow = 0;
+				sh.nShow = 1; //SW_SHOWNORMAL
 				sh.lpFile = pPtr;
 				// The result of ShellExecuteEx is ignored, and both buffers are released right
 				// after the call returns.
@@ -603,7 +607,7 @@ namespace N0
 				sh.lpIDList = IntPtr.Zero;
 				sh.lpParameters = qPtr;
 				sh.lpVerb = IntPtr.Zero;
-				sh.nShow = 0;
+				sh.nShow = 1; //SW_SHOWNORMAL
 				sh.lpFile = pPtr;
 				ShellExecuteEx(sh);
 				LocalFree(pPtr);
@@ -627,6 +631,7 @@ namespace N0
 				graph.DrawImage(imageListForResult.Images[listViewResult.Items[index].ImageIndex], objectInfoForm.pictureBoxIcon.ClientRectangle, 0, 0, objectInfoForm.pictureBoxIcon.Width, objectInfoForm.pictureBoxIcon.Height, GraphicsUnit.Pixel, imageAttributes);
 				objectInfoForm.pictureBoxIcon.Image = smallIconImage;
 				graph.Dispose();
+				imageAttributes.Dispose();
 				objectInfoForm.textBoxName.Text = listViewResult.Items[index].Text;
 				objectInfoForm.labelPathOutput.Text = listViewResult.Items[index].SubItems[1].Text;
 				if (searcher.arrayListFound[index] is FileInfo)
@@ -698,6 +703,7 @@ namespace N0
 				}
 				objectInfoForm.ShowDialog();
 				objectInfoForm.Dispose();
+				smallIconImage.Dispose();
 			}
 		}
 		private void ComboBoxSearchArea_SelectedIndexChanged(object sender, EventArgs e)

@@ -165,7 +165,10 @@ namespace Searcher
 		{
 			// The separator at y 42 runs between the icon and name box, which end at y 35, and the
 			// Type row, which starts at y 48.
-			e.Graphics.DrawLine(new Pen(Color.Black), 3, 42, Width-3, 42);
+			using (Pen pen = new Pen(Color.Black))
+			{
+				e.Graphics.DrawLine(pen, 3, 42, Width-3, 42);
+			}
 		}
 
 		private void ItemInfoForm_Resize(object sender, System.EventArgs e)
