@@ -28,9 +28,9 @@ namespace Searcher
 		private System.Windows.Forms.Label labelAttributes;
 		public System.Windows.Forms.Label labelAttributesOutput;
 
-		N0.T4	formParent;
+		LemurSearcher.T4	formParent;
 
-		public ItemInfoForm(N0.T4 FormParent)
+		public ItemInfoForm(LemurSearcher.T4 FormParent)
 		{
 			MyInitializeComponent();
 			formParent = FormParent;

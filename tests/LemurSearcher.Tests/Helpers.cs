@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using N0;
 using Searcher;
 
 namespace LemurSearcher.Tests

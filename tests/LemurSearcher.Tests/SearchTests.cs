@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using N0;
 using Searcher;
 using Xunit;
 using static LemurSearcher.Tests.Helpers;

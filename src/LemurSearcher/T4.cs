@@ -8,7 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Searcher;
-namespace N0
+namespace LemurSearcher
 {
 	public class T4 : Form
 	{
@@ -156,8 +156,8 @@ namespace N0
 			this.toolBarButtonHelp = new System.Windows.Forms.ToolBarButton();
 			this.toolBarButtonExit = new System.Windows.Forms.ToolBarButton();
 			this.imageListForToolBar = new System.Windows.Forms.ImageList();
-			this.lemurButtonHintArea = new N0.T2();
-			this.lemurButtonHintQuery = new N0.T2();
+			this.lemurButtonHintArea = new LemurSearcher.T2();
+			this.lemurButtonHintQuery = new LemurSearcher.T2();
 			this.tabControl.Controls.Add(this.tabPageInput);
 			this.tabControl.Controls.Add(this.tabPageProgress);
 			this.tabControl.Controls.Add(this.tabPageResult);

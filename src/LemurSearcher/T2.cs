@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-namespace N0
+namespace LemurSearcher
 {
 	public class T2 : Button
 	{
