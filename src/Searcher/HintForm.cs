@@ -13,13 +13,13 @@ namespace Searcher
 		private System.Windows.Forms.ToolBarButton toolBarButtonOk;
 		private System.Windows.Forms.Label labelHint;
 
-		LemurSearcher.T4 mainForm;
+		LemurSearcher.MainForm mainForm;
 
 		/// <summary>
 		/// message selects the text: 0 shows the query syntax and 1 the search areas. Any other
 		/// value appends nothing to the label.
 		/// </summary>
-		public HintForm(LemurSearcher.T4 Parent, int message)
+		public HintForm(LemurSearcher.MainForm Parent, int message)
 		{
 			//
 			// Required for Windows Form Designer support

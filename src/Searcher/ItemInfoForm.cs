@@ -28,9 +28,9 @@ namespace Searcher
 		private System.Windows.Forms.Label labelAttributes;
 		public System.Windows.Forms.Label labelAttributesOutput;
 
-		LemurSearcher.T4	formParent;
+		LemurSearcher.MainForm	formParent;
 
-		public ItemInfoForm(LemurSearcher.T4 FormParent)
+		public ItemInfoForm(LemurSearcher.MainForm FormParent)
 		{
 			MyInitializeComponent();
 			formParent = FormParent;

@@ -17,13 +17,13 @@ namespace Searcher
 		private System.Windows.Forms.TreeView treeView;
 		private System.Windows.Forms.ImageList imageList;
 		
-		LemurSearcher.T4  mainForm;
+		LemurSearcher.MainForm  mainForm;
 		public string result;
 		private System.Windows.Forms.MainMenu mainMenu;
 		private System.Windows.Forms.MenuItem menuItemLocate;
 		private System.Windows.Forms.MenuItem menuItemCancel;
 
-		public LocateFolderForm(LemurSearcher.T4 Parent)
+		public LocateFolderForm(LemurSearcher.MainForm Parent)
 		{
 			//
 			// Required for Windows Form Designer support

@@ -25,25 +25,25 @@ namespace LemurSearcher.Tests
 		}
 
 		/// <summary>The main window, shown so that its area list is filled.</summary>
-		public static T4 OpenMain()
+		public static MainForm OpenMain()
 		{
-			T4 form = new T4();
+			MainForm form = new MainForm();
 			form.Show();
 			return form;
 		}
 
 		public static FileSearcher SharedSearcher()
 		{
-			return Field<FileSearcher>(typeof(T4), "searcher");
+			return Field<FileSearcher>(typeof(MainForm), "searcher");
 		}
 
-		public static void ClickToolBar(T4 form, string button)
+		public static void ClickToolBar(MainForm form, string button)
 		{
 			Call(form, "ToolBar_ButtonClick", Field<ToolBar>(form, "toolBar"), new ToolBarButtonClickEventArgs(Field<ToolBarButton>(form, button)));
 		}
 
 		/// <summary>Types the query, picks the area and clicks Start.</summary>
-		public static void Search(T4 form, string query, string area)
+		public static void Search(MainForm form, string query, string area)
 		{
 			Field<TextBox>(form, "textBoxSearchQuery").Text = query;
 			ComboBox areas = Field<ComboBox>(form, "comboBoxSearchArea");
@@ -52,7 +52,7 @@ namespace LemurSearcher.Tests
 		}
 
 		/// <summary>The sorted names that a search of area for query finds.</summary>
-		public static string[] Found(T4 form, string query, string area)
+		public static string[] Found(MainForm form, string query, string area)
 		{
 			Search(form, query, area);
 			return SharedSearcher().arrayListFound.Cast<FileSystemInfo>().Select(item => item.Name).OrderBy(name => name, StringComparer.Ordinal).ToArray();

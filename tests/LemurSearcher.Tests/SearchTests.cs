@@ -17,7 +17,7 @@ namespace LemurSearcher.Tests
 		{
 			string root = MakeFolder("b.doc", "sub/", "sub/c.txt");
 			File.WriteAllBytes(Path.Combine(root, "a.txt"), new byte[1500]);
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Search(form, "*", root);
 				Assert.Equal(1, Field<TabControl>(form, "tabControl").SelectedIndex);
@@ -40,7 +40,7 @@ namespace LemurSearcher.Tests
 			File.WriteAllText(Path.Combine(root, "b.pwi"), "small lemur");
 			File.WriteAllText(Path.Combine(root, "c.txt"), "nothing");
 			File.WriteAllText(Path.Combine(root, "d.doc"), "Lemur");
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Assert.Equal(new[] { "a.txt", "b.pwi" }, Found(form, "(*.txt) | (*.pwi) & (\"Lemur\")", root));
 				Assert.Equal(new[] { "c.txt" }, Found(form, "*.txt & !(\"Lemur\")", root));
@@ -56,7 +56,7 @@ namespace LemurSearcher.Tests
 		public void InvalidQueryStartsNoSearch(string query)
 		{
 			string root = MakeFolder("a.txt");
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Search(form, query, root);
 				Assert.Equal(0, Field<TabControl>(form, "tabControl").SelectedIndex);
@@ -68,7 +68,7 @@ namespace LemurSearcher.Tests
 		[Fact]
 		public void MissingAreaIsReported()
 		{
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				string message = null;
 				WhenShown(shown => shown.Text == "Lemur Searcher", shown =>
@@ -86,7 +86,7 @@ namespace LemurSearcher.Tests
 		public void NothingFoundOffersShorterQueriesThatGoBackToInput()
 		{
 			string root = MakeFolder("a.txt");
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				ListBox variants = Field<ListBox>(form, "listBoxVariants");
 				Assert.Empty(Found(form, "\"zz\"", root));
@@ -106,7 +106,7 @@ namespace LemurSearcher.Tests
 		public void WildcardsMatchAnyCaseAnywhereInTheName()
 		{
 			string root = MakeFolder("notes.txt", "abc", ".txt", "readme.doc");
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Assert.Equal(new[] { "notes.txt" }, Found(form, "notes.txt", root));
 				Assert.Equal(new[] { "abc" }, Found(form, "abc", root));
@@ -122,7 +122,7 @@ namespace LemurSearcher.Tests
 		public void OperatorsApplyLeftToRightAndNotBindsTightest()
 		{
 			string root = MakeFolder("ab.txt", "b.doc", "c.doc", "c.txt");
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Assert.Equal(new[] { "b.doc" }, Found(form, "a | b & *.doc", root));
 				Assert.Equal(new[] { "ab.txt", "b.doc" }, Found(form, "a | (b & *.doc)", root));
@@ -137,7 +137,7 @@ namespace LemurSearcher.Tests
 		public void PauseHoldsStartResumesAndStopEnds()
 		{
 			string root = MakeFolder(Enumerable.Range(0, 40).Select(index => "f" + index).ToArray());
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				FileSearcher searcher = SharedSearcher();
 				int held = -1;

@@ -14,7 +14,7 @@ namespace LemurSearcher.Tests
 		[Fact]
 		public void MainWindowOpensWithTabsQueryAndAreas()
 		{
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Assert.Equal(new[] { "Input", "Progress", "Result", "About" }, Field<TabControl>(form, "tabControl").TabPages.Cast<TabPage>().Select(page => page.Text));
 				Assert.Equal("*", Field<TextBox>(form, "textBoxSearchQuery").Text);
@@ -28,7 +28,7 @@ namespace LemurSearcher.Tests
 		[Fact]
 		public void ViewButtonOnResultTabSwitchesListAndIcons()
 		{
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				ToolBarButton view = Field<ToolBarButton>(form, "toolBarButtonView");
 				ListView list = Field<ListView>(form, "listViewResult");
@@ -47,7 +47,7 @@ namespace LemurSearcher.Tests
 		{
 			string root = MakeFolder("sub/");
 			File.WriteAllBytes(Path.Combine(root, "a.txt"), new byte[2100]);
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				Search(form, "*", root);
 				ListViewItem[] rows = Field<ListView>(form, "listViewResult").Items.Cast<ListViewItem>().ToArray();
@@ -78,7 +78,7 @@ namespace LemurSearcher.Tests
 		[Fact]
 		public void HintButtonsShowRulesAndAreasUntilOk()
 		{
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
 				List<string> hints = new List<string>();
 				foreach (string button in new[] { "lemurButtonHintQuery", "lemurButtonHintArea" })
@@ -89,7 +89,7 @@ namespace LemurSearcher.Tests
 						Call(shown, "toolBar_ButtonClick", null, new ToolBarButtonClickEventArgs(Field<ToolBarButton>(shown, "toolBarButtonOk")));
 					});
 					// PerformClick returns only once OK has closed the modal Hint window.
-					Field<T2>(form, button).PerformClick();
+					Field<LemurButton>(form, button).PerformClick();
 				}
 				Assert.Equal(2, hints.Count);
 				Assert.StartsWith("Search rules:", hints[0]);
@@ -100,7 +100,7 @@ namespace LemurSearcher.Tests
 		[Fact]
 		public void LocateGivesTheChosenPathAndCancelGivesNone()
 		{
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			using (LocateFolderForm dialog = new LocateFolderForm(form))
 			{
 				TreeView tree = Field<TreeView>(dialog, "treeView");
@@ -119,9 +119,9 @@ namespace LemurSearcher.Tests
 		[Fact]
 		public void HelpOpensThePageBesideTheProgram()
 		{
-			using (T4 form = OpenMain())
+			using (MainForm form = OpenMain())
 			{
-				string folder = Path.GetDirectoryName(typeof(T4).Assembly.Location);
+				string folder = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
 				Assert.Equal("CreateProcess: iexplore.exe " + folder + "\\LemurSearcherHelp.html#top\n", NativeOutput(() => ClickToolBar(form, "toolBarButtonHelp")));
 				Assert.Contains("<a name=\"top\">", File.ReadAllText(Path.Combine(folder, "LemurSearcherHelp.html")));
 			}

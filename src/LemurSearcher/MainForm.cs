@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using Searcher;
 namespace LemurSearcher
 {
-	public class T4 : Form
+	public class MainForm : Form
 	{
 		private TabControl tabControl;
 		private TabPage tabPageInput;
@@ -22,8 +22,8 @@ namespace LemurSearcher
 		private TextBox textBoxSearchQuery;
 		private ComboBox comboBoxSearchArea;
 		private Label labelSearchArea;
-		private T2 lemurButtonHintQuery;
-		private T2 lemurButtonHintArea;
+		private LemurButton lemurButtonHintQuery;
+		private LemurButton lemurButtonHintArea;
 		private ImageList imageListForToolBar;
 		private ImageList imageListForResult;
 		private ContextMenu contextMenuForToolBar;
@@ -93,7 +93,7 @@ namespace LemurSearcher
 			public UInt32 dwProcessId;
 			public UInt32 dwThreadId;
 		}
-		public T4()
+		public MainForm()
 		{
 			InitializeComponent();
 			// The searcher is static and shared, so these assignments give it the controls of the
@@ -113,7 +113,7 @@ namespace LemurSearcher
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(T4));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
 			this.tabControl = new System.Windows.Forms.TabControl();
 			this.tabPageInput = new System.Windows.Forms.TabPage();
 			this.textBoxSearchQuery = new System.Windows.Forms.TextBox();
@@ -156,8 +156,8 @@ namespace LemurSearcher
 			this.toolBarButtonHelp = new System.Windows.Forms.ToolBarButton();
 			this.toolBarButtonExit = new System.Windows.Forms.ToolBarButton();
 			this.imageListForToolBar = new System.Windows.Forms.ImageList();
-			this.lemurButtonHintArea = new LemurSearcher.T2();
-			this.lemurButtonHintQuery = new LemurSearcher.T2();
+			this.lemurButtonHintArea = new LemurSearcher.LemurButton();
+			this.lemurButtonHintQuery = new LemurSearcher.LemurButton();
 			this.tabControl.Controls.Add(this.tabPageInput);
 			this.tabControl.Controls.Add(this.tabPageProgress);
 			this.tabControl.Controls.Add(this.tabPageResult);
@@ -358,14 +358,14 @@ namespace LemurSearcher
 			this.Controls.Add(this.toolBar);
 			this.Controls.Add(this.tabControl);
 			this.Text = "Searcher 1.10";
-			this.Resize += new System.EventHandler(this.T4_Resize);
-			this.Load += new System.EventHandler(this.T4_Load);
+			this.Resize += new System.EventHandler(this.MainForm_Resize);
+			this.Load += new System.EventHandler(this.MainForm_Load);
 		}
 		private static void Main()
 		{
-			Application.Run(new T4());
+			Application.Run(new MainForm());
 		}
-		private void T4_Load(object sender, EventArgs e)
+		private void MainForm_Load(object sender, EventArgs e)
 		{
 			comboBoxSearchArea.Items.Add("[Search all folders]");
 			comboBoxSearchArea.Items.Add("[Search custom folder]");
@@ -380,7 +380,7 @@ namespace LemurSearcher
 			// Selecting index 0 fires the handler below, which does nothing for that index.
 			comboBoxSearchArea.SelectedIndex = 0;
 		}
-		private void T4_Resize(object sender, EventArgs e)
+		private void MainForm_Resize(object sender, EventArgs e)
 		{
 			tabControl.Width = Width;
 			tabControl.Height = Height;

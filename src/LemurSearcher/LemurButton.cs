@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 namespace LemurSearcher
 {
-	public class T2 : Button
+	public class LemurButton : Button
 	{
 	}
 }
