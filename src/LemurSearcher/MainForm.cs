@@ -88,7 +88,7 @@ namespace LemurSearcher
 		private static extern Int32 CloseHandle(IntPtr handle);
 		public struct PROCESS_INFORMATION
 		{
-			public IntPtr hкProcess;
+			public IntPtr hProcess;
 			public IntPtr hThread;
 			public UInt32 dwProcessId;
 			public UInt32 dwThreadId;
@@ -483,7 +483,7 @@ namespace LemurSearcher
 				// The page is handed to iexplore.exe as its command line; the return value is not
 				// used, and the process and thread handles in prcInfo are closed at once.
 				CreateProcess("iexplore.exe", cmdLineBuilder.ToString(), IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, IntPtr.Zero, ref prcInfo);
-				CloseHandle(prcInfo.hкProcess);
+				CloseHandle(prcInfo.hProcess);
 				CloseHandle(prcInfo.hThread);
 			}
 			else if (e.Button == toolBarButtonExit)
