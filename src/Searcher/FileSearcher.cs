@@ -98,7 +98,7 @@ namespace Searcher
 				int index2 = 0;
 				while (index2 < pattern.Length)
 				{
-					if (((int)str[index1 + index2] != (int)pattern[index2]) && ((int)pattern[index2] != (int)'?'))
+					if ((str[index1 + index2] != pattern[index2]) && (pattern[index2] != '?'))
 					{
 						index2 = -1;
 						break;
@@ -124,7 +124,7 @@ namespace Searcher
 				int index2 = 0;
 				while (index2 < pattern.Length)
 				{
-					if (((int)str[index1 + index2] != (int)pattern[index2]) && ((int)pattern[index2] != (int)'?'))
+					if ((str[index1 + index2] != pattern[index2]) && (pattern[index2] != '?'))
 					{
 						index2 = -1;
 						break;
@@ -151,28 +151,28 @@ namespace Searcher
 			pattern = pattern.ToUpper();
 			while ((str.Length > 0) && (pattern.Length > 0))
 			{
-				if (((int)pattern[0] == (int)'*') && (pattern.Length == 1))
+				if ((pattern[0] == '*') && (pattern.Length == 1))
 				{
 					return true;
 				}
 				// Repeated stars are collapsed one at a time, so ** behaves like *.
-				if (((int)pattern[0] == (int)'*') && ((int)pattern[1] == (int)'*') && (pattern.Length > 1))
+				if ((pattern[0] == '*') && (pattern[1] == '*') && (pattern.Length > 1))
 				{
 					pattern = pattern.Remove(0, 1);
 				}
-				else if ((pattern.Length > 1) && ((int)pattern[pattern.Length - 2] == (int)'*') && ((int)pattern[pattern.Length - 1] == (int)'*'))
+				else if ((pattern.Length > 1) && (pattern[pattern.Length - 2] == '*') && (pattern[pattern.Length - 1] == '*'))
 				{
 					pattern = pattern.Remove(pattern.Length - 1, 1);
 				}
-				else if ((int)pattern[0] != (int)'*')
+				else if (pattern[0] != '*')
 				{
 					while ((str.Length > 0) && (pattern.Length > 0))
 					{
-						if ((int)pattern[0] == (int)'*')
+						if (pattern[0] == '*')
 						{
 							break;
 						}
-						if (((int)str[0] == (int)pattern[0]) || ((int)pattern[0] == (int)'?'))
+						if ((str[0] == pattern[0]) || (pattern[0] == '?'))
 						{
 							str = str.Remove(0, 1);
 							pattern = pattern.Remove(0, 1);
@@ -183,15 +183,15 @@ namespace Searcher
 						}
 					}
 				}
-				else if ((int)pattern[pattern.Length - 1] != (int)'*')
+				else if (pattern[pattern.Length - 1] != '*')
 				{
 					while ((str.Length > 0) && (pattern.Length > 0))
 					{
-						if ((int)pattern[pattern.Length - 1] == (int)'*')
+						if (pattern[pattern.Length - 1] == '*')
 						{
 							break;
 						}
-						if (((int)str[str.Length - 1] == (int)pattern[pattern.Length - 1]) || ((int)pattern[pattern.Length - 1] == (int)'?'))
+						if ((str[str.Length - 1] == pattern[pattern.Length - 1]) || (pattern[pattern.Length - 1] == '?'))
 						{
 							str = str.Remove(str.Length - 1, 1);
 							pattern = pattern.Remove(pattern.Length - 1, 1);
@@ -202,7 +202,7 @@ namespace Searcher
 						}
 					}
 				}
-				else if ((int)pattern[0] == (int)'*')
+				else if (pattern[0] == '*')
 				{
 					pattern = pattern.Remove(0, 1);
 					if (pattern.Length == 0)
@@ -213,7 +213,7 @@ namespace Searcher
 					int index1;
 					for (index1 = 0; index1 < pattern.Length; ++index1)
 					{
-						if ((int)pattern[index1] == (int)'*')
+						if (pattern[index1] == '*')
 						{
 							break;
 						}
@@ -237,7 +237,7 @@ namespace Searcher
 						str = str.Remove(0, index1 + text1.Length);
 					}
 				}
-				else if ((int)pattern[pattern.Length - 1] == (int)'*')
+				else if (pattern[pattern.Length - 1] == '*')
 				{
 					pattern = pattern.Remove(pattern.Length - 1, 1);
 					if (pattern.Length == 0)
@@ -248,7 +248,7 @@ namespace Searcher
 					int index1;
 					for (index1 = pattern.Length - 1; index1 >= 0; --index1)
 					{
-						if ((int)pattern[index1] == (int)'*')
+						if (pattern[index1] == '*')
 						{
 							break;
 						}
@@ -551,11 +551,11 @@ namespace Searcher
 		/// </summary>
 		private byte GetLexemType(char chr)
 		{
-			if ((int)chr == (int)' ')
+			if (chr == ' ')
 			{
 				return 0;
 			}
-			if ((int)chr == (int)'"')
+			if (chr == '"')
 			{
 				return 1;
 			}
@@ -579,11 +579,11 @@ namespace Searcher
 			{
 				return 0;
 			}
-			if (((int)str[0] == (int)'"') && ((int)str[str.Length - 1] == (int)'"') && (str.Length > 1))
+			if ((str[0] == '"') && (str[str.Length - 1] == '"') && (str.Length > 1))
 			{
 				return 1;
 			}
-			if (((int)str[0] != (int)'"') && ((int)str[str.Length - 1] != (int)'"'))
+			if ((str[0] != '"') && (str[str.Length - 1] != '"'))
 			{
 				return 2;
 			}
@@ -812,11 +812,11 @@ namespace Searcher
 			for (int index2 = 0; index2 < this.patterns.Length; ++index2)
 			{
 				this.patterns[index2] = this.patterns[index2].ToUpper();
-				if (!this.type[index2] && ((int)this.patterns[index2][0] != (int)'*'))
+				if (!this.type[index2] && (this.patterns[index2][0] != '*'))
 				{
 					this.patterns[index2] = "*" + this.patterns[index2];
 				}
-				if (!this.type[index2] && ((int)this.patterns[index2][this.patterns[index2].Length - 1] != (int)'*'))
+				if (!this.type[index2] && (this.patterns[index2][this.patterns[index2].Length - 1] != '*'))
 				{
 					this.patterns[index2] = this.patterns[index2] + "*";
 				}
