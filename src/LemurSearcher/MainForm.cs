@@ -56,7 +56,7 @@ namespace LemurSearcher
 		private ToolBarButton toolBarButtonStart;
 		private Label labelVisit;
 		private Label labelSite;
-		private const Int32 StateRunning = 0, StatePaused = 1, StateStopped = 2, StateIdle = 3;
+		public const Int32 StateRunning = 0, StatePaused = 1, StateStopped = 2, StateIdle = 3;
 		[DllImport("coredll.dll", SetLastError = true, CharSet = CharSet.Unicode)]
 		public static extern Int32 CreateProcess(string ImageName, string CmdLine, IntPtr Process, IntPtr Thread, Boolean InheritHandles, UInt32 Create, IntPtr Environment, char[] CurDir, IntPtr StartInfo, ref PROCESS_INFORMATION procInfo);
 		[StructLayout(LayoutKind.Sequential)]

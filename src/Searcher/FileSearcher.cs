@@ -22,7 +22,7 @@ namespace Searcher
 		public int found;
 		public int scanned;
 		public int all;
-		public int state = 3;
+		public int state = LemurSearcher.MainForm.StateIdle;
 		private double elapsedTime;
 		private string[] patterns;
 		private bool[] type;
@@ -420,7 +420,7 @@ namespace Searcher
 		/// </summary>
 		private void FoldersCalcLoop(DirectoryInfo root)
 		{
-			if (this.state == 2)
+			if (this.state == LemurSearcher.MainForm.StateStopped)
 			{
 				return;
 			}
@@ -457,18 +457,18 @@ namespace Searcher
 			}
 		}
 		/// <summary>
-		/// Depth-first walk over the tree. A state of 1 makes it wait, pumping messages every 100
-		/// ms, and a state of 2 ends it. These are checked before every item so the UI can change
+		/// Depth-first walk over the tree. A paused state makes it wait, pumping messages every 100
+		/// ms, and a stopped state ends it. These are checked before every item so the UI can change
 		/// state between items.
 		/// </summary>
 		private void FindLoop(DirectoryInfo root)
 		{
-			while (this.state == 1)
+			while (this.state == LemurSearcher.MainForm.StatePaused)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(100);
 			}
-			if (this.state == 2)
+			if (this.state == LemurSearcher.MainForm.StateStopped)
 			{
 				return;
 			}
@@ -486,12 +486,12 @@ namespace Searcher
 			{
 				for (int index = 0; index < files.Length; ++index)
 				{
-					while (this.state == 1)
+					while (this.state == LemurSearcher.MainForm.StatePaused)
 					{
 						Application.DoEvents();
 						System.Threading.Thread.Sleep(100);
 					}
-					if (this.state == 2)
+					if (this.state == LemurSearcher.MainForm.StateStopped)
 					{
 						return;
 					}
@@ -521,12 +521,12 @@ namespace Searcher
 				// folder are always handled before its subfolders.
 				for (int index = 0; index < dirs.Length; ++index)
 				{
-					while (this.state == 1)
+					while (this.state == LemurSearcher.MainForm.StatePaused)
 					{
 						Application.DoEvents();
 						System.Threading.Thread.Sleep(100);
 					}
-					if (this.state == 2)
+					if (this.state == LemurSearcher.MainForm.StateStopped)
 					{
 						return;
 					}

@@ -61,7 +61,7 @@ namespace LemurSearcher.Tests
 				Search(form, query, root);
 				Assert.Equal(0, Field<TabControl>(form, "tabControl").SelectedIndex);
 				Assert.Equal("Progress:", Field<Label>(form, "labelProgress").Text);
-				Assert.Equal(3, SharedSearcher().state);
+				Assert.Equal(MainForm.StateIdle, SharedSearcher().state);
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace LemurSearcher.Tests
 				};
 				Field<Label>(form, "labelProgress").TextChanged += delegate
 				{
-					if (searcher.scanned == 10 && searcher.state == 0 && held < 0)
+					if (searcher.scanned == 10 && searcher.state == MainForm.StateRunning && held < 0)
 					{
 						ClickToolBar(form, "toolBarButtonPause");
 						resume.Start();
@@ -164,7 +164,7 @@ namespace LemurSearcher.Tests
 				Search(form, "*", root);
 				Assert.Equal(10, held);
 				Assert.Equal(20, searcher.scanned);
-				Assert.Equal(3, searcher.state);
+				Assert.Equal(MainForm.StateIdle, searcher.state);
 				Assert.StartsWith("Found: 20 results.", Field<Label>(form, "labelResults").Text);
 				Assert.True(Field<ToolBarButton>(form, "toolBarButtonStart").Visible);
 				Assert.False(Field<ToolBarButton>(form, "toolBarButtonStop").Visible);
