@@ -55,8 +55,7 @@ namespace Searcher
 					}
 					if (s.Equals("!"))
 					{
-						bool i1 = (bool)this.stack.Pop();
-						this.stack.Push(!i1);
+						this.stack.Push(!(bool)this.stack.Pop());
 					}
 					else if (s.Equals("&"))
 					{
@@ -227,14 +226,14 @@ namespace Searcher
 						{
 							index1 = pattern.Length;
 						}
-						string text1 = pattern.Substring(0, index1);
+						string segment = pattern.Substring(0, index1);
 						pattern = pattern.Remove(0, index1);
-						index1 = this.IndexOf(str, text1);
+						index1 = this.IndexOf(str, segment);
 						if (index1 == -1)
 						{
 							return false;
 						}
-						str = str.Remove(0, index1 + text1.Length);
+						str = str.Remove(0, index1 + segment.Length);
 					}
 				}
 				else if (pattern[pattern.Length - 1] == '*')
@@ -259,14 +258,14 @@ namespace Searcher
 						{
 							index1 = 0;
 						}
-						string text1 = pattern.Substring(index1, pattern.Length - index1 + 1);
+						string segment = pattern.Substring(index1, pattern.Length - index1 + 1);
 						pattern = pattern.Remove(index1, pattern.Length - index1 + 1);
-						index1 = this.LastIndexOf(str, text1);
+						index1 = this.LastIndexOf(str, segment);
 						if (index1 == -1)
 						{
 							return false;
 						}
-						str = str.Remove(index1, text1.Length);
+						str = str.Remove(index1, segment.Length);
 					}
 				}
 			}
@@ -635,9 +634,9 @@ namespace Searcher
 			{
 				query = "*";
 			}
-			ArrayList arrayList1 = new ArrayList();
+			ArrayList lexems = new ArrayList();
 			int index;
-			int index1;
+			int quoteCount;
 			int patternCount = 0;
 			// Splits the query into tokens. A space only separates tokens when it comes before a
 			// quote or an operator. A plain word runs up to the next operator that is outside
@@ -650,49 +649,49 @@ namespace Searcher
 				}
 				else if (this.GetLexemType(query[0]) == 1)
 				{
-					// index1 starts at 1 for the opening quote. An operator only ends the token
+					// quoteCount starts at 1 for the opening quote. An operator only ends the token
 					// while the quote count is even, so "a&b" stays one text pattern instead of
 					// being split at the &.
 					index = 1;
-					index1 = 1;
+					quoteCount = 1;
 					while (index < query.Length)
 					{
 						if (this.GetLexemType(query[index]) == 1)
 						{
-							++index1;
+							++quoteCount;
 						}
-						if ((this.GetLexemType(query[index]) == 2) && (index1 % 2 == 0))
+						if ((this.GetLexemType(query[index]) == 2) && (quoteCount % 2 == 0))
 						{
 							break;
 						}
 						++index;
 					}
-					arrayList1.Add(query.Substring(0, index).Trim());
+					lexems.Add(query.Substring(0, index).Trim());
 					query = query.Remove(0, index);
 					++patternCount;
 				}
 				else if (this.GetLexemType(query[0]) == 2)
 				{
-					arrayList1.Add(query[0].ToString());
+					lexems.Add(query[0].ToString());
 					query = query.Remove(0, 1);
 				}
 				else if (this.GetLexemType(query[0]) == 3)
 				{
 					index = 1;
-					index1 = 0;
+					quoteCount = 0;
 					while (index < query.Length)
 					{
 						if (this.GetLexemType(query[index]) == 1)
 						{
-							++index1;
+							++quoteCount;
 						}
-						if ((this.GetLexemType(query[index]) == 2) && (index1 % 2 == 0))
+						if ((this.GetLexemType(query[index]) == 2) && (quoteCount % 2 == 0))
 						{
 							break;
 						}
 						++index;
 					}
-					arrayList1.Add(query.Substring(0, index).Trim());
+					lexems.Add(query.Substring(0, index).Trim());
 					query = query.Remove(0, index);
 					++patternCount;
 				}
@@ -700,9 +699,9 @@ namespace Searcher
 	
 			this.poliz.Clear();
 			this.stack.Clear();
-			for (int index2 = 0; index2 < arrayList1.Count; ++index2)
+			for (int index2 = 0; index2 < lexems.Count; ++index2)
 			{
-				string lexem = (string)arrayList1[index2];
+				string lexem = (string)lexems[index2];
 				// An empty token, or one with a quote at only one end, makes the whole query
 				// invalid.
 				if (this.GetWordType(lexem) == -1)
